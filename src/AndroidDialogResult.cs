@@ -1,0 +1,11 @@
+/// <summary>
+/// Explicit values 0 to 5; YES is the default value.
+/// </summary>
+public enum AndroidDialogResult {
+	YES = 0,
+	NO = 1,
+	RATED =2,
+	REMIND=3,
+	DECLINED=4,
+	CLOSED=5
+};

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class EnemyLimit : MonoBehaviour {
+	void OnTriggerEnter2D(Collider2D other)
+	{
+		if (other.CompareTag ("Enemy") ) {
+			Destroy (other.gameObject);
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ShopCustom_Color : MonoBehaviour {
+	void Start () {
+	}
+
+	void Update () {
+	
+	}
+}
