@@ -44,7 +44,7 @@ public class EnemyManager : MonoBehaviour
         if (GameManager.Instance.Retrying)
             StartWave(WaveConfig.GetLatestWave());
         else
-            StartWave(WaveConfig.GetLatestReachedCheckpoint());
+            StartWave(WaveConfig.GetLatestReachedCheckpoint().id);
     }
 
 

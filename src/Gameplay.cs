@@ -41,6 +41,7 @@ public class Gameplay : MonoBehaviour {
             touch = Input.GetTouch(0);
             if (GameManager.Instance.CurrentGameState == GameManager.GameState.INGAME)
             {
+				m_Ship.DeactivateShield();
 				m_Ship.Shoot(touch.position);
             }
         }

@@ -17,6 +17,10 @@ public class NativeGameCenterManager : MonoBehaviour {
 	
 	void Start(){
 		GooglePlayConnection.ActionConnectionResultReceived += ActionConnectionResultReceived;
+		GooglePlayConnection.instance.connect();
+		if(!UserIntel.Instance.AlreadyRated){
+			RateMe();
+		}
 	}
 
 	void OnAuthFinished (ISN_Result res) {

@@ -8,7 +8,7 @@ public class UserIntel : Singleton<UserIntel> {
 	private const string Key_FirstSessionDateTime = "FirstSessionDateTime";
 	private const string Key_NumberOfSessions = "NumberOfSessions";
 	private const string Key_TotalTimeSpent = "TotalTimeSpent";
-	private const string Key_AlreadyRated = "AlreadyRated";
+	private const string Key_AlreadyRated = "Already Rated";
 	private const string FMT = "O";
 	
 	// Current singleton instance
