@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -10,6 +11,23 @@ static class Play
 	public static void Menu()
 	{
 		Engine.Reset();
+		Launch();
+	}
+
+	/// <summary>Quits with the prefs saved, then launches the player again on the Menu.</summary>
+	public static void Relaunch()
+	{
+		string file = Path.GetTempFileName();
+		Engine.PrefsFile = file;
+		PlayerPrefs.Save();
+		Engine.Reset();
+		Engine.LoadPrefs(file);
+		File.Delete(file);
+		Launch();
+	}
+
+	static void Launch()
+	{
 		PluginStandIns.Reset();
 		Levels.Register();
 		Engine.LoadLevel("Menu");
