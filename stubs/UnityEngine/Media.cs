@@ -92,7 +92,7 @@ namespace UnityEngine
 		public Mesh sharedMesh;
 	}
 
-	public enum TextureFormat { RGB24, RGBA32, ARGB32 }
+	public enum TextureFormat { RGB24 }
 
 	public class Texture : Object
 	{
@@ -107,7 +107,6 @@ namespace UnityEngine
 		public Texture2D(int width, int height) : base(width, height) { }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : base(width, height) { }
 		public void SetPixel(int x, int y, Color c) { m_Pixels[y * width + x] = c; }
-		public void Apply() { }
 
 		/// <summary>Copies the rectangle of RenderTexture.active to (destX, destY).</summary>
 		public void ReadPixels(Rect source, int destX, int destY)

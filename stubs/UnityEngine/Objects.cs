@@ -44,7 +44,6 @@ namespace UnityEngine
 		internal bool m_Active = true, m_Kept, m_IsAsset;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components)
 		{
 			this.name = name;
@@ -140,7 +139,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Engine.s_Invokes.Any(i => i.Target == this && i.Method == methodName); }
 	}
 
 	public class Transform : Component
@@ -191,7 +189,6 @@ namespace UnityEngine
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		/// <summary>A child by name, or a path of names such as "A/B"; inactive children included.</summary>
 		public Transform Find(string path)

@@ -12,7 +12,6 @@ namespace UnityEngine
 		public static float time { get { return Engine.s_Time; } }
 		public static float timeSinceLevelLoad { get { return Engine.s_Time - Engine.s_LevelStart; } }
 		public static float realtimeSinceStartup { get { return Engine.s_Frame / 60f; } }
-		public static int frameCount { get { return Engine.s_Frame; } }
 	}
 
 	public enum KeyCode { None, Space, Escape, Return, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z }
@@ -79,7 +78,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum SystemLanguage { English, French, German, Spanish, Italian }
+	public enum SystemLanguage { English, French }
 
 	public static class Application
 	{
@@ -106,7 +105,6 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { s_Values[key] = value; }
 		public static void SetString(string key, string value) { s_Values[key] = value; }
 		public static bool HasKey(string key) { return s_Values.ContainsKey(key); }
-		public static void DeleteAll() { s_Values.Clear(); }
 		public static void Save() { Engine.SavePrefs(); }
 	}
 
