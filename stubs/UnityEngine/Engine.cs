@@ -280,7 +280,7 @@ namespace UnityEngine
 			go.m_Active = source.m_Active;
 			map[source] = go;
 			foreach (Component c in source.m_Components)
-				map[c] = c is Transform ? (c.GetType() == typeof(Transform) ? go.transform : go.AddComponent(c.GetType())) : go.AddComponent(c.GetType());
+				map[c] = c.GetType() == typeof(Transform) ? go.transform : go.AddComponent(c.GetType());
 			foreach (Transform child in source.transform.m_Children)
 				Clone(child.gameObject, map).transform.SetParent(go.transform);
 			return go;
@@ -312,10 +312,9 @@ namespace UnityEngine
 		// rigidbody on it or above it) gets OnTriggerEnter2D on its first frame and OnTriggerStay2D after.
 		static void Physics()
 		{
-			foreach (Rigidbody2D body in SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.m_Components.OfType<Rigidbody2D>()).ToList())
+			foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D>())
 				body.transform.position += (Vector3)body.velocity * s_DeltaTime;
-			List<BoxCollider2D> colliders = SceneObjects().Where(g => g.activeInHierarchy)
-				.SelectMany(g => g.m_Components.OfType<BoxCollider2D>()).Where(c => c.enabled).ToList();
+			List<BoxCollider2D> colliders = Object.FindObjectsOfType<BoxCollider2D>().Where(c => c.enabled).ToList();
 			List<Vector2[]> quads = colliders.Select(Corners).ToList();
 			List<Rigidbody2D> bodies = colliders.Select(BodyOf).ToList();
 			HashSet<Tuple<Collider2D, Collider2D>> contacts = new HashSet<Tuple<Collider2D, Collider2D>>();
