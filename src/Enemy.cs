@@ -44,7 +44,7 @@ public class Enemy : MonoBehaviour {
     public virtual void ApplyBullet(Bullet bullet)
     {
         Life -= bullet.Damage;
-        Ship.Instance.EquippedPowerUp.ReduceCooldown((int)bullet.Damage);
+        Ship.Instance.EquippedPowerUp.ReduceCooldown(bullet.Damage);
         m_ParticleSystem.Emit(1);
         if (Life<=0)
         {

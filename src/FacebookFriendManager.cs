@@ -81,6 +81,8 @@ public class FacebookFriendManager : MonoBehaviour {
 		}
 
 		foreach(string id in SPFacebook.instance.friendsIds){
+			if(limit-- <= 0)
+				break;
 			FacebookFriendInformations ffi = Instantiate(Gameplay.Instance.FriendModel) as FacebookFriendInformations;
 			ffi.FriendId = id;
 			ffi.UpdateFriendInformations();

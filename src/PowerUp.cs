@@ -16,7 +16,7 @@ public class PowerUp : MonoBehaviour {
 		}
 	}
     private float m_StartingTime;
-    public void ReduceCooldown(int damage)
+    public void ReduceCooldown(float damage)
     {
         if (CurrentValue < CooldownTotal)
         {

@@ -90,5 +90,6 @@ public class Shield : MonoBehaviour
 	public void Shatter()
 	{
 		SoundManager.Instance.Play(ShieldShatter);
+		Ship.Instance.DeactivateShield();
 	}
 }

@@ -21,7 +21,9 @@ public class Shotgun : Weapon
             m_LastShotTime = Time.time;
             bulletGO = (GameObject)Instantiate(LoadedBullet.gameObject, transform.position, Quaternion.identity);
             bulletScript = bulletGO.GetComponent<Bullet>();
-            bulletScript.Fire(target.normalized);
+            // The centre pellet aims at the point one unit from the gun toward the target.
+            Vector3 AimPoint = transform.position + (target - transform.position).normalized;
+            bulletScript.Fire(AimPoint);
 
             // Storing into a Vector2 drops z, so the perpendicular below lies in the XY plane.
             OriginToTarget = target - transform.position;
@@ -29,10 +31,10 @@ public class Shotgun : Weapon
             OriginToTargetPerp.Normalize();
 
 
-            // With the target straight above the gun and normalizing to (0,1,0), the perpendicular
-            // is (1,0,0); Spread 0.3 gives side aims (0.3,1) and (-0.3,1).
-            LeftPoint = Spread * OriginToTargetPerp + target.normalized;
-            RightPoint = -Spread *OriginToTargetPerp + target.normalized;
+            // With the target straight above the gun the perpendicular is (1,0,0); Spread 0.3 gives
+            // side aims (0.3,1) and (-0.3,1) from the gun.
+            LeftPoint = Spread * OriginToTargetPerp + AimPoint;
+            RightPoint = -Spread *OriginToTargetPerp + AimPoint;
 
             //Left
             bulletGO = (GameObject)Instantiate(LoadedBullet.gameObject, transform.position, Quaternion.identity);

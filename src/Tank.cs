@@ -12,7 +12,7 @@ public class Tank : Enemy {
         bullet.Stop();
         
         Life -= bullet.Damage;
-        Ship.Instance.EquippedPowerUp.ReduceCooldown((int)bullet.Damage);
+        Ship.Instance.EquippedPowerUp.ReduceCooldown(bullet.Damage);
         m_ParticleSystem.Emit(1);
         if (Life <= 0)
         {

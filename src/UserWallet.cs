@@ -62,7 +62,6 @@ public class UserWallet : MonoBehaviour {
 		
 		// for now absolute Balance == currentBalance.
 		int absoluteB = PlayerPrefs.GetInt("currentBalance");
-		absoluteB +=n ;
 		PlayerPrefs.SetInt("absoluteBalance" , absoluteB);
 		
 		PlayerPrefs.Save();

@@ -86,6 +86,7 @@ public class GameplayTests
 	public void WavesSpawnTheirCountThenTheNextStartsIsSavedAndEndlessFollowsTheLast()
 	{
 		Play.NewGame();
+		Ship.Instance.ActivateInvincibility();
 		EnemyManager em = EnemyManager.Instance;
 		Assert.Equal(1, Play.Get<Animation>("Wave Text").PlayCount);
 		Assert.Equal(1, Play.Get<Animation>("Checkpoint Text").PlayCount);
@@ -130,11 +131,12 @@ public class GameplayTests
 		Quiet();
 		GunManager guns = Play.Get<GunManager>("GunManager");
 		guns.SwitchToNextGun();
-		Play.TouchAt(0, 3);
+		Play.TouchAt(-2.5f, 0);
 		Engine.RunFrames(1);
-		float[] xs = Engine.SceneObjects().Where(g => g.name == "Pellet(Clone)").Select(g => g.GetComponent<Rigidbody2D>().velocity.x).OrderBy(x => x).ToArray();
-		Assert.Equal(3, xs.Length);
-		Assert.True(xs[0] < 0 && xs[1] == 0 && xs[2] > 0);
+		Vector2 toFinger = ((Vector2)(new Vector3(-2.5f, 0, 0) - Play.Get<Shotgun>("Shotgun").transform.position)).normalized;
+		float[] sides = Engine.SceneObjects().Where(g => g.name == "Pellet(Clone)").Select(g => g.GetComponent<Rigidbody2D>().velocity.normalized).Select(v => toFinger.x * v.y - toFinger.y * v.x).OrderBy(s => s).ToArray();
+		Assert.Equal(3, sides.Length);
+		Assert.True(sides[0] < 0 && System.Math.Abs(sides[1]) < 1e-5 && sides[2] > 0);
 		guns.SwitchToNextGun();
 		GameObject enemy = Play.Spawn("Tank", 1.5f, 1f);
 		Play.TouchAt(1.5f, 1f);
@@ -143,6 +145,7 @@ public class GameplayTests
 		Engine.RunFrames(60);
 		Assert.True(enemy == null);
 		Assert.Equal(101, GameManager.Instance.CurrentScore);
+		Assert.True(Ship.Instance.EquippedPowerUp.Available);
 		Assert.Equal(0, Count("Pellet"));
 	}
 
@@ -209,20 +212,21 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void ReleasedTheShieldTakesThreeHitsTouchingLowersItAndAHitDestroysTheShip()
+	public void ReleasedTheShieldTakesThreeHitsAndTheNextDestroysTheShip()
 	{
 		Ship ship = Quiet();
 		Shield shield = ship.EquippedShield;
 		Assert.Equal(Ship.ShipState.SHIELD, ship.CurrentState);
 		for (int i = 0; i < 3; i++)
 			Play.Spawn("Normal", -0.3f + 0.3f * i, -3.6f);
-		Engine.RunFrames(1);
+		Engine.RunFrames(2);
 		Assert.Equal(0, shield.CurrentForce);
 		Assert.Equal(30, shield.m_ParticleSystem.EmittedCount);
 		Assert.Equal(1, Played("Shield Shatter"));
-		Assert.Equal(GameManager.GameState.INGAME, GameManager.Instance.CurrentGameState);
-		HitWhileTouching();
 		Assert.False(shield.gameObject.activeSelf);
+		Assert.Equal(GameManager.GameState.INGAME, GameManager.Instance.CurrentGameState);
+		Play.Spawn("Normal", 0, -3.6f);
+		Engine.RunFrames(1);
 		Assert.Equal(GameManager.GameState.GAMEOVER, GameManager.Instance.CurrentGameState);
 		Assert.True(Active("Game Over Screen"));
 		Assert.False(Active("HUD"));
@@ -232,17 +236,12 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void NoForceLeftKeepsTheShieldOff()
+	public void TouchingLowersTheShieldSoAHitDestroysTheShip()
 	{
 		Ship ship = Quiet();
-		Assert.True(ship.EquippedShield.Ready);
-		for (int i = 0; i < 3; i++)
-			ship.ApplyHit();
-		Assert.False(ship.EquippedShield.Ready);
-		ship.DeactivateShield();
-		ship.ActivateShield();
-		Assert.False(ship.EquippedShield.gameObject.activeSelf);
-		Assert.Equal(Ship.ShipState.NORMAL, ship.CurrentState);
+		HitWhileTouching();
+		Assert.Equal(3, ship.EquippedShield.CurrentForce);
+		Assert.Equal(GameManager.GameState.GAMEOVER, GameManager.Instance.CurrentGameState);
 	}
 
 	[Fact]

@@ -237,12 +237,13 @@ public class MenuTests
 	}
 
 	[Theory]
-	[InlineData(AndroidDialogResult.RATED, false)]
-	[InlineData(AndroidDialogResult.DECLINED, false)]
-	[InlineData(AndroidDialogResult.REMIND, true)]
-	public void RatePopUpAnswerDecidesTheNextStart(AndroidDialogResult answer, bool asksAgain)
+	[InlineData(AndroidDialogResult.RATED, false, SystemLanguage.English, "Rate this game!")]
+	[InlineData(AndroidDialogResult.DECLINED, false, SystemLanguage.English, "Rate this game!")]
+	[InlineData(AndroidDialogResult.REMIND, true, SystemLanguage.French, "Noter ce jeu !")]
+	public void RatePopUpAsksInTheSystemLanguageAndItsAnswerDecidesTheNextStart(AndroidDialogResult answer, bool asksAgain, SystemLanguage language, string title)
 	{
-		Play.Menu();
+		Play.Menu(language);
+		Assert.Contains(Engine.Logs, l => l.StartsWith("Log: [AndroidRateUsPopUp] " + title + " - "));
 		Assert.NotNull(AndroidRateUsPopUp.Current);
 		AndroidRateUsPopUp.Answer(answer);
 		Assert.Equal(!asksAgain, UserIntel.Instance.AlreadyRated);
@@ -316,6 +317,8 @@ public class MenuTests
 			Assert.Equal(new[] { "Ann 50", "Bob 40", "Cy 10" }, spawned.Select(f => Label(f.transform, "Friend Name") + " " + Label(f.transform, "Friend Score")));
 			Assert.Equal(new[] { new Vector3(3, 25, 0), new Vector3(3, 20, 0), new Vector3(3, 5, 0) }, spawned.Select(f => f.transform.position));
 			Assert.Same(SPFacebook.instance.friends["2"].GetProfileImage(FacebookProfileImageSize.square), spawned[0].transform.Find("Friend Picture").GetComponent<Image>().sprite.texture);
+			friends.SpawnInGameFriends(2);
+			Assert.Equal(5, Engine.SceneObjects().Count(g => g.name == "Friend(Clone)"));
 		}
 		finally
 		{

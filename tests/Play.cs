@@ -8,9 +8,10 @@ using Xunit;
 /// <summary>Plays the game as the player program does: its levels on the engine stand-in, the Menu first.</summary>
 static class Play
 {
-	public static void Menu()
+	public static void Menu(SystemLanguage language = SystemLanguage.English)
 	{
 		Engine.Reset();
+		Application.systemLanguage = language;
 		Launch();
 	}
 

@@ -82,7 +82,8 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static SystemLanguage systemLanguage = SystemLanguage.English;
+		/// <summary>Follows the machine's language, as on a device: French when the UI culture is French.</summary>
+		public static SystemLanguage systemLanguage = System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "fr" ? SystemLanguage.French : SystemLanguage.English;
 		public static string loadedLevelName = "";
 		public static void LoadLevel(string name) { Engine.LoadLevel(name); }
 	}
