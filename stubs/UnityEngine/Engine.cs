@@ -370,8 +370,8 @@ namespace UnityEngine
 					if (edge.magnitude < 1e-6f)
 						continue;
 					Vector2 axis = new Vector2(-edge.y, edge.x);
-					float aMin = a.Min(p => p.x * axis.x + p.y * axis.y), aMax = a.Max(p => p.x * axis.x + p.y * axis.y);
-					float bMin = b.Min(p => p.x * axis.x + p.y * axis.y), bMax = b.Max(p => p.x * axis.x + p.y * axis.y);
+					float aMin = a.Min(p => Vector3.Dot(p, axis)), aMax = a.Max(p => Vector3.Dot(p, axis));
+					float bMin = b.Min(p => Vector3.Dot(p, axis)), bMax = b.Max(p => Vector3.Dot(p, axis));
 					if (aMax < bMin || bMax < aMin)
 						return false;
 				}
