@@ -30,8 +30,8 @@ public class Agile : Enemy {
 		OriginToTarget = ShipPosition - transform.position;
 		Vector3 Orthogonal = Vector3.Cross (TotalDistance, Vector3.forward);
 		Orthogonal.Normalize ();
-		LeftPoint = Amplitude * Orthogonal + ShipPosition.normalized;
-		RightPoint = -Amplitude * Orthogonal + ShipPosition.normalized;
+		LeftPoint = Amplitude * Orthogonal;
+		RightPoint = -Amplitude * Orthogonal;
 	}
 
 	void Update()

@@ -45,6 +45,7 @@ public class BackgroundColor : MonoBehaviour {
     public void Stop()
     {
         CancelInvoke();
+        enabled = false;
     }
 
 }

@@ -15,6 +15,7 @@ public class Enemy : MonoBehaviour {
 	public AudioSource deathSound;
 
 	public GameObject child;
+	private bool m_IsDead = false;
 
 	// Use this for initialization
 	void Awake () {
@@ -56,6 +57,9 @@ public class Enemy : MonoBehaviour {
 
 	public void Death()
 	{
+		if (m_IsDead)
+			return;
+		m_IsDead = true;
         GameManager.Instance.AddScore(1);
 		SoundManager.Instance.PlayAtVolume (DeathSound, DeathSoundVolume);
 		EnemyManager.Instance.EnemiesInPlay.Remove (this);

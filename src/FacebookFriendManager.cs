@@ -5,6 +5,7 @@ public class FacebookFriendManager : MonoBehaviour {
 
 	private int NextLeaderboardScore = -1;
 	private string NextLeaderboardId = string.Empty;
+	private int NextLeaderboardFromScore = -1;
 
 	void Awake(){
 		if(Instance == null){
@@ -17,7 +18,7 @@ public class FacebookFriendManager : MonoBehaviour {
 
 	public string GetNextLeaderboardFriendId(int currentScore){
 		// Use cached version if it exists
-		if(currentScore < NextLeaderboardScore){
+		if(currentScore >= NextLeaderboardFromScore && currentScore < NextLeaderboardScore){
 			return NextLeaderboardId;
 		}
 
@@ -40,6 +41,7 @@ public class FacebookFriendManager : MonoBehaviour {
 						NextLeaderboardId = nextId;
 						nextValue = score.value;
 						NextLeaderboardScore = nextValue;
+						NextLeaderboardFromScore = currentScore;
 					}
 				}
 			}

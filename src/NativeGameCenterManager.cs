@@ -23,6 +23,10 @@ public class NativeGameCenterManager : MonoBehaviour {
 		}
 	}
 
+	void OnDestroy(){
+		GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
+	}
+
 	void OnAuthFinished (ISN_Result res) {
 		if(res.IsSucceeded) {
 			GoogleAnalytics.Client.SendEventHit("Game", "Game Center", "Connection Successful");

@@ -16,7 +16,7 @@ public class ProfilePicture : MonoBehaviour {
 	void Update () {
 		if(FacebookFeaturesManager.Instance != null){
 			if(SPFacebook.instance.IsLoggedIn){
-				if(FacebookFeaturesManager.Instance.UserProfilePicture != null){
+				if(FacebookFeaturesManager.Instance.UserProfilePicture != null && (m_Image.sprite == null || m_Image.sprite.texture != FacebookFeaturesManager.Instance.UserProfilePicture)){
 					DisplayedTexture = FacebookFeaturesManager.Instance.UserProfilePicture;
 					m_Image.sprite = Sprite.Create ((Texture2D)DisplayedTexture, new Rect(0, 0, DisplayedTexture.width, DisplayedTexture.height), new Vector2(0.5f, 0.5f));
 				}

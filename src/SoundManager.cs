@@ -55,14 +55,9 @@ public class SoundManager : MonoBehaviour {
 		if(!UserConfig.SoundFX){
 			return;
 		}
-		
-		float prevVol = MenuSoundAudioSource.volume;
-		MenuSoundAudioSource.volume = volume;
 
 		if(MenuSoundAudioSource != null && clip != null){
-			MenuSoundAudioSource.PlayOneShot(clip);
+			MenuSoundAudioSource.PlayOneShot(clip, volume);
 		}
-		
-		MenuSoundAudioSource.volume = prevVol;
 	}
 }

@@ -11,6 +11,7 @@ public class TakeScreenShot : MonoBehaviour {
 		screenShot.ReadPixels (new Rect (0, 0, Screen.width, Screen.height), 0, 0);
 		RenderTexture.active = null;
 		Camera.main.targetTexture = null;
+		Destroy(rt);
 		return screenShot;
 	}
 }

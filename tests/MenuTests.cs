@@ -75,9 +75,9 @@ public class MenuTests
 		AudioClip a = AudioClip.Create("A"), b = AudioClip.Create("B");
 		source.volume = 0.4f;
 		sound.Play(a);
-		sound.PlayAtVolume(b, 100);
+		sound.PlayAtVolume(b, 50);
 		Assert.Equal(new[] { a, b }, source.Played);
-		Assert.Equal(new[] { 0.4f, 1f }, source.Volumes);
+		Assert.Equal(new[] { 0.4f, 0.2f }, source.Volumes);
 		Assert.Equal(0.4f, source.volume);
 		sound.PlayInLoop(a);
 		Assert.True(source.loop && source.isPlaying && source.clip == a);
@@ -306,7 +306,10 @@ public class MenuTests
 			UserConfig.SetFacebookAutoLogin(true);
 			Play.Relaunch();
 			Assert.True(SPFacebook.instance.IsLoggedIn);
-			Assert.Same(SPFacebook.instance.userInfo.GetProfileImage(FacebookProfileImageSize.square), Play.Get<Image>("Profile Picture").sprite.texture);
+			Sprite picture = Play.Get<Image>("Profile Picture").sprite;
+			Assert.Same(SPFacebook.instance.userInfo.GetProfileImage(FacebookProfileImageSize.square), picture.texture);
+			Engine.RunFrames(2);
+			Assert.Same(picture, Play.Get<Image>("Profile Picture").sprite);
 			FacebookFriendManager friends = FacebookFriendManager.Instance;
 			Assert.Equal("4", friends.GetNextLeaderboardFriendId(5));
 			Assert.Equal("3", friends.GetNextLeaderboardFriendId(20));

@@ -230,11 +230,11 @@ namespace UnityEngine
 				return;
 			GameObject go = obj as GameObject;
 			if (go == null) {
-				Component c = (Component)obj;
+				Component c = obj as Component;
 				if (c is Transform)
 					return;
-				c.m_Destroyed = true;
-				if (c.m_GameObject != null)
+				obj.m_Destroyed = true;
+				if (c != null && c.m_GameObject != null)
 					c.m_GameObject.m_Components.Remove(c);
 				s_Invokes.RemoveAll(i => i.Target == c);
 				return;

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's physics, media and UI components, kept as plain data: nothing is drawn or heard.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -24,20 +25,22 @@ namespace UnityEngine
 		public static AudioClip Create(string name) { return new AudioClip { name = name }; }
 	}
 
-	/// <summary>Remembers what it played (Played, with the volume of each in Volumes).</summary>
+	/// <summary>Remembers what it played (Played, with the volume scale of each in m_Scales).</summary>
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
 		public bool loop;
 		public float volume = 1f, pitch = 1f;
 		public List<AudioClip> Played = new List<AudioClip>();
-		public List<float> Volumes = new List<float>();
+		List<float> m_Scales = new List<float>();
 		bool m_Playing;
 
+		/// <summary>The volume of each sound played: a sound follows its source's volume while it plays, so it is read now.</summary>
+		public IEnumerable<float> Volumes { get { return m_Scales.Select(s => s * volume); } }
 		public bool isPlaying { get { return m_Playing; } }
-		public void Play() { m_Playing = true; Played.Add(clip); Volumes.Add(volume); }
+		public void Play() { m_Playing = true; Played.Add(clip); m_Scales.Add(1f); }
 		public void Stop() { m_Playing = false; }
-		public void PlayOneShot(AudioClip c) { Played.Add(c); Volumes.Add(volume); }
+		public void PlayOneShot(AudioClip c, float volumeScale = 1f) { Played.Add(c); m_Scales.Add(volumeScale); }
 	}
 
 	public class Animation : Behaviour
