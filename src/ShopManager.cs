@@ -107,14 +107,14 @@ public class ShopManager : MonoBehaviour {
 			return;
 		}
 		
-		int num = PlayerPrefs.GetInt(item.ItemId);
+		int purchaseCount = PlayerPrefs.GetInt(item.ItemId);
 		
-		if (num != 0 && item.Consumable == false) {
+		if (purchaseCount != 0 && item.Consumable == false) {
 			Debug.LogWarning("[ShopManager] Item can't be purchased more than once.");
 			return;
 		}
 		UserWallet.RemoveMoneyFromBalance(item.ItemPrice);
-		PlayerPrefs.SetInt(item.ItemId, num+1);
+		PlayerPrefs.SetInt(item.ItemId, purchaseCount+1);
 		PlayerPrefs.Save();
 		GoogleAnalytics.Client.SendEventHit("Shop", "Buy", item.ItemId, item.ItemPrice);
 

@@ -585,11 +585,10 @@ public class WaveConfig : MonoBehaviour {
 		foreach (WaveConfig wave in Waves)			
 			if (wave.id == id)
 			{
-				int id_lastPlayedWave;
-				id_lastPlayedWave = PlayerPrefs.GetInt(LastWavePlayedKey, 0);
+				int lastPlayedWaveId = PlayerPrefs.GetInt(LastWavePlayedKey, 0);
 				// Only raises the record; replaying an earlier wave keeps the furthest one, and
 				// endless (-1) never raises it.
-				if (id > id_lastPlayedWave)
+				if (id > lastPlayedWaveId)
 				{
 					PlayerPrefs.SetInt(LastWavePlayedKey, id);
 				}
@@ -605,11 +604,10 @@ public class WaveConfig : MonoBehaviour {
 
 	public static WaveConfig GetLatestReachedCheckpoint()
 	{
-		int id_lastPlayedWave;
-		id_lastPlayedWave = PlayerPrefs.GetInt(LastWavePlayedKey, 0);
+		int lastPlayedWaveId = PlayerPrefs.GetInt(LastWavePlayedKey, 0);
 		// Treats the stored id as an array index and stops above 0, so endless is never returned.
 		// A stored 23 checks 23, 22, 21, 20 and returns wave 20.
-		for (int i = id_lastPlayedWave ; i > 0; i--) {
+		for (int i = lastPlayedWaveId ; i > 0; i--) {
 			if (Waves[i].Checkpoint)
 				return Waves[i];
 		}
@@ -619,11 +617,10 @@ public class WaveConfig : MonoBehaviour {
 
 	public static WaveConfig GetLatestWave()
 	{
-		int id_lastPlayedWave;
-		id_lastPlayedWave = PlayerPrefs.GetInt(LastWavePlayedKey, 0);
+		int lastPlayedWaveId = PlayerPrefs.GetInt(LastWavePlayedKey, 0);
 
 		// With nothing recorded this looks up id 0, logs an error and returns endless.
-		return GetWaveById(id_lastPlayedWave);
+		return GetWaveById(lastPlayedWaveId);
 	}
 
 }
