@@ -94,9 +94,7 @@ public class EnemyManager : MonoBehaviour
 
     public Vector3 GetPointInSpawnZone()
     {
-        Vector3 point;
-        point = new Vector3(Random.Range(SpawnZone[0].x, SpawnZone[2].x), Random.Range(SpawnZone[0].y, SpawnZone[1].y), 0);
-        return point;
+        return new Vector3(Random.Range(SpawnZone[0].x, SpawnZone[2].x), Random.Range(SpawnZone[0].y, SpawnZone[1].y), 0);
     }
 
     public void SpawnEnemy()

@@ -101,8 +101,6 @@ public class Ship : MonoBehaviour
         newPos.z = mainCamera.transform.position.z * -1;
         Vector3 worldTarget = mainCamera.ScreenToWorldPoint(newPos);
 
-        Vector3 originInScreenRef = mainCamera.WorldToScreenPoint(transform.position);
-
         // After conversion, compute direction from world point
         EquippedWeapon.TryFire(worldTarget);
 

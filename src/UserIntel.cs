@@ -171,7 +171,6 @@ public class UserIntel : Singleton<UserIntel> {
 
 	void EndSession(){
 		// Calculate session duration and add it to the total time spent
-		float CurrentSessionDuration = Time.time - m_SessionStartTime;
 		float TotalSpentOld = TotalTimeSpent;
 
 		PlayerPrefs.SetFloat(Key_TotalTimeSpent,TotalSpentOld + CurrentSessionDuration);

@@ -138,11 +138,9 @@ public class UserProgression : MonoBehaviour {
 	/// <param name="packId">Pack identifier.</param>
 	/// <param name="levelId">Level identifier.</param>
 	public static float GetScoreForLevel(int packId, int levelId){
-		float levelScore;
 		string levelScoreKey = ScorePrefix+GetKeyFromLevelId(packId,levelId);
 
-		levelScore = PlayerPrefs.GetFloat(levelScoreKey,0f);
-		return levelScore;
+		return PlayerPrefs.GetFloat(levelScoreKey,0f);
 	}
 	#endregion
 }
