@@ -19,7 +19,7 @@ public class Agile : Enemy {
 	{
 		ShipPosition = Ship.Instance.transform.position;
 
-		Vector2 speedDirection = (Vector2)(ShipPosition - transform.position);
+		Vector2 speedDirection = ShipPosition - transform.position;
 		transform.rotation = Quaternion.LookRotation (Vector3.forward, speedDirection);
 
 

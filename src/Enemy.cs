@@ -36,7 +36,7 @@ public class Enemy : MonoBehaviour {
 
 	public virtual void StartMoving()
 	{
-		Vector2 speedDirection = (Vector2)(Ship.Instance.transform.position - transform.position);
+		Vector2 speedDirection = Ship.Instance.transform.position - transform.position;
 		transform.rotation = Quaternion.LookRotation (Vector3.forward, speedDirection);
 
 		m_Rigidbody2D.velocity = speedDirection.normalized * StartingSpeed;

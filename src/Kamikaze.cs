@@ -33,7 +33,7 @@ public class Kamikaze : Enemy {
     {
 		SoundManager.Instance.PlayAtVolume (BoostSound, BoostSoundVolume);
         m_BoostDone = true;
-        Vector2 speedDirection = (Vector2)(ShipPosition - transform.position);
+        Vector2 speedDirection = ShipPosition - transform.position;
         transform.rotation = Quaternion.LookRotation(Vector3.forward, speedDirection);
         m_Rigidbody2D.velocity = speedDirection.normalized * SpeedTarget;
     }

@@ -24,7 +24,7 @@ public class Raptor : Enemy {
 		else
 			Amplitude = -10f;
 
-		Vector2 speedDirection = (Vector2)(ShipPosition - transform.position);
+		Vector2 speedDirection = ShipPosition - transform.position;
 		transform.rotation = Quaternion.LookRotation (Vector3.forward, speedDirection);
 
 

@@ -150,6 +150,6 @@ public class ShopManager : MonoBehaviour {
 			}
 		}
 		
-		return ((float)ItemsBought/(float)AllItemsLength) * 100f;
+		return ((float)ItemsBought/AllItemsLength) * 100f;
 	}
 }
